@@ -98,7 +98,7 @@ namespace PelneFen
             _objXmlDocument.XmlResolver = null;
             try
             {
-                string strAppPath = (Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location) + @"\XML\KeyCommands.xml");
+                string strAppPath = Path.Combine(Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location), "XML", "KeyCommands.xml");
                 if (!File.Exists(strAppPath))
                     return;
 

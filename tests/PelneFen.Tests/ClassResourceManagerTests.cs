@@ -1,6 +1,7 @@
 using log4net.Appender;
 using log4net.Config;
 using log4net.Core;
+using System.Collections.Generic;
 using System.Reflection;
 using Xunit;
 
@@ -25,6 +26,13 @@ namespace PelneFen.Tests
             Assert.Equal(objResourceManager.GetString("Search", "en-US"), objResourceManager.GetString("(Search)", "en-US"));
             Assert.Equal("", new ClassResourceManager("Nope.Nope", m_objLibraryAssembly).GetString("Search", "en-US"));
             Assert.Equal("", objResourceManager.GetString("Search", "not a culture!"));
+        }
+
+        [Fact]
+        public void ConstructorFillsShortcutKeysWithSummedCodes()
+        {
+            Dictionary<int, string> dictExpected = new Dictionary<int, string> { { 116, "Refresh" }, { 131142, "Search" }, { 196677, "Export" } };
+            Assert.Equal(dictExpected, new ClassResourceManager().m_dictShortcutKeys);
         }
 
         [Fact]
