@@ -30,7 +30,7 @@ namespace PelneFen
             try
             {                
                 this.p_objResourceManager = new ResourceManager("MailExaminer.MailExaminer", Assembly.GetExecutingAssembly());
-                this.ReadKeyCommnads();
+                this.ReadKeyCommands();
             }
             catch (Exception e)
             {
@@ -47,7 +47,7 @@ namespace PelneFen
             try
             {
                 this.p_objResourceManager = new ResourceManager("MailExaminer.MailExaminer", p_objExecutingAssembly);
-                this.ReadKeyCommnads();
+                this.ReadKeyCommands();
             }
             catch (Exception e)
             {
@@ -64,7 +64,7 @@ namespace PelneFen
             try
             {
                 this.p_objResourceManager = new ResourceManager(p_strFullyQualiFiedNameSpace, p_objExecutingAssembly);
-                this.ReadKeyCommnads();
+                this.ReadKeyCommands();
             }
             catch (Exception e)
             {
@@ -92,7 +92,7 @@ namespace PelneFen
             }
         }
 
-        internal void ReadKeyCommnads()
+        internal void ReadKeyCommands()
         {
             XmlDocument _objXmlDocument = new XmlDocument();
             _objXmlDocument.XmlResolver = null;
