@@ -110,22 +110,22 @@ namespace PelneFen
                     try
                     {
                         intCommandCode = 0;
-                        string strCommandName = objChildNode.Attributes["name"].Value.ToString();
+                        string strCommandName = objChildNode.Attributes["name"].Value;
                         if (objChildNode.ChildNodes != null)
                         {
                             switch (objChildNode.ChildNodes.Count)
                             {
                                 case 1:
-                                    intCommandCode = int.Parse(objChildNode.ChildNodes[0].Attributes["code"].Value.ToString());
+                                    intCommandCode = int.Parse(objChildNode.ChildNodes[0].Attributes["code"].Value);
                                     break;
                                 case 2:
-                                    intCommandCode = int.Parse(objChildNode.ChildNodes[0].Attributes["code"].Value.ToString()) + int.Parse(objChildNode.ChildNodes[1].Attributes["code"].Value.ToString());
+                                    intCommandCode = int.Parse(objChildNode.ChildNodes[0].Attributes["code"].Value) + int.Parse(objChildNode.ChildNodes[1].Attributes["code"].Value);
                                     break;
                                 case 3:
-                                    intCommandCode = int.Parse(objChildNode.ChildNodes[0].Attributes["code"].Value.ToString()) + int.Parse(objChildNode.ChildNodes[1].Attributes["code"].Value.ToString()) + int.Parse(objChildNode.ChildNodes[2].Attributes["code"].Value.ToString());
+                                    intCommandCode = int.Parse(objChildNode.ChildNodes[0].Attributes["code"].Value) + int.Parse(objChildNode.ChildNodes[1].Attributes["code"].Value) + int.Parse(objChildNode.ChildNodes[2].Attributes["code"].Value);
                                     break;
                                 case 4:
-                                    intCommandCode = int.Parse(objChildNode.ChildNodes[0].Attributes["code"].Value.ToString()) + int.Parse(objChildNode.ChildNodes[1].Attributes["code"].Value.ToString()) + int.Parse(objChildNode.ChildNodes[2].Attributes["code"].Value.ToString()) + int.Parse(objChildNode.ChildNodes[3].Attributes["code"].Value.ToString());
+                                    intCommandCode = int.Parse(objChildNode.ChildNodes[0].Attributes["code"].Value) + int.Parse(objChildNode.ChildNodes[1].Attributes["code"].Value) + int.Parse(objChildNode.ChildNodes[2].Attributes["code"].Value) + int.Parse(objChildNode.ChildNodes[3].Attributes["code"].Value);
                                     break;
                             }
                         }
